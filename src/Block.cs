@@ -264,7 +264,7 @@ public class Block{
   /// </summary>
   public static void GenerateIcons(GameObject renderLeft, GameObject renderRight, GameObject renderTop, GameObject renderCamera){
     CubeRenderer cubeRenderer = renderCamera.GetComponent<CubeRenderer>();
-    cubeRenderer.Init();
+    cubeRenderer.Init(renderLeft, renderRight, renderTop);
 
     int width = MainMenu.blockTextures.mainTexture.width;
     // One cell is an eighth of the atlas width, so a 256 pixel atlas gives 32 pixel cells.

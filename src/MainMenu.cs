@@ -142,6 +142,7 @@ public class MainMenu : MonoBehaviour
         {
             secondsS = "0" + secondsS;
         }
+        TimeDisplayObject.GetComponent<Text>().text = minutes + ":" + secondsS;
     }
 
     private static void FillChunkWithAir(int x, int z)

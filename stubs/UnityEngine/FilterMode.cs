@@ -1,0 +1,9 @@
+// Stand-in for the engine's FilterMode.
+namespace UnityEngine
+{
+    public enum FilterMode
+    {
+        Point,
+        Bilinear
+    }
+}

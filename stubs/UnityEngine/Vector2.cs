@@ -1,0 +1,17 @@
+// Stand-in for the engine's Vector2: a plain pair of floats.
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public static readonly Vector2 zero = new Vector2(0, 0);
+
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+    }
+}
