@@ -27,10 +27,10 @@ public class MiniChunk{
     new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Vector3(1, 1, 0), new Vector3(1, 0, 0)
   };
 
-  public List<Vector3> vertices = new List<Vector3>();
-  public List<int> triangles = new List<int>();
-  public List<Vector2> uvs = new List<Vector2>();
-  public List<Color32> colors = new List<Color32>();
+  private List<Vector3> vertices = new List<Vector3>();
+  private List<int> triangles = new List<int>();
+  private List<Vector2> uvs = new List<Vector2>();
+  private List<Color32> colors = new List<Color32>();
   public Mesh mesh;
 
   /// <summary>
