@@ -205,8 +205,8 @@ public class Block{
     }else{
       texturePos = new Vector2(textureX / 8f, textureY / 8f);
       texturePosX = new Vector2((textureX + 1) / 8f, textureY / 8f);
-      texturePosY = new Vector2(textureX / 8f, (textureY + 0.5f) / 8f);
-      texturePosXY = new Vector2((textureX + 1) / 8f, (textureY + 0.5f) / 8f);
+      texturePosY = new Vector2(textureX / 8f, (textureY + heightDecimal) / 8f);
+      texturePosXY = new Vector2((textureX + 1) / 8f, (textureY + heightDecimal) / 8f);
     }
 
     textureTopPos = new Vector2(textureTopX / 8f, textureTopY / 8f);

@@ -32,6 +32,7 @@ public class Loading : MonoBehaviour
 	void Start ()
 	{
 		tick = 0;
+		loadTime = 0;
 		World.chunks = new Chunk[World.normalChunksX, World.normalChunksZ];
 		Player.local.pos.x = (World.chunks.GetLength(0) * Chunk.chunkWidth) / 2 + 0.1f;
 		Player.local.pos.z = (World.chunks.GetLength(1) * Chunk.chunkWidth) / 2;
@@ -81,9 +82,12 @@ public class Loading : MonoBehaviour
 				long t1 = MainMenu.TimeMillis();
 				BuildFaces (row);
 				loadTime += MainMenu.TimeMillis() - t1;
-				// One dot per row assumes the view spans exactly viewXSize rows, from GetViewXMin
-				// to viewXMax.
-				LoadingDots[rowIndex].GetComponent<Image>().sprite = DotFinishedSprite;
+				// Each row fills its share of the dots: a loaded world's view may span another
+				// number of rows than the dots made in Start.
+				for (int dot = rowIndex * LoadingDots.Length / viewXSize; dot < (rowIndex + 1) * LoadingDots.Length / viewXSize; dot++)
+				{
+					LoadingDots[dot].GetComponent<Image>().sprite = DotFinishedSprite;
+				}
 				rowIndex++;
 				row++;
 			}

@@ -51,6 +51,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     private static object saveGameLock = new object();
     private static volatile bool savingGame = false;
+    private static byte[] saveData;
 
     // Use this for initialization
     void Start () {
@@ -219,16 +220,15 @@ public class MainMenu : MonoBehaviour
 
 	public static bool SaveGame()
     {
-        // Holding the lock while starting the thread means the worker waits until savingGame is
-        // set and this call returns.
         lock (saveGameLock)
         {
             if (!savingGame)
             {
+                // The world, the inventory and the player are read here on the main thread, so the
+                // game can change them while the thread only writes the files.
+                saveData = Serialize();
                 savingGame = true;
                 Thread thread = new Thread(DoActualSaveGame);
-                // Saving runs off the main thread; World.chunks, the inventory and the player are
-                // read while the game keeps running.
                 thread.Priority = System.Threading.ThreadPriority.Lowest;
                 thread.Start();
                 return true;
@@ -243,7 +243,9 @@ public class MainMenu : MonoBehaviour
 
     private static void DoActualSaveGame()
     {
-        lock (saveGameLock)
+        // The lock is taken only to clear savingGame, so a SaveGame call during the save answers
+        // false at once; the flag is cleared even when a file step throws.
+        try
         {
             Debug.Log("Saving Game: " + file);
 
@@ -260,7 +262,7 @@ public class MainMenu : MonoBehaviour
             }
 
             //Write to temp file
-            File.WriteAllBytes(tempFile, Serialize());
+            File.WriteAllBytes(tempFile, saveData);
 
             File.Delete(file);
             File.Move(tempFile, file);
@@ -270,10 +272,14 @@ public class MainMenu : MonoBehaviour
             File.Delete(fileGeneral);
             File.Move(tempFile, fileGeneral);
 
-            // Not reached if any file step throws, which leaves savingGame true and makes later
-            // SaveGame calls return false.
-            savingGame = false;
             Debug.Log("Game Saved");
+        }
+        finally
+        {
+            lock (saveGameLock)
+            {
+                savingGame = false;
+            }
         }
     }
 
@@ -300,8 +306,8 @@ public class MainMenu : MonoBehaviour
     {
         // Per chunk: every block byte plus 12 bytes for the three int dimensions of the 3D array.
         int chunkDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth * Chunk.chunkHeight + 12);
-        int heightMapBiomeDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth + (4 + 4) + 1);
-        int blockDataDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth + (4 + 4) + 1);
+        int heightMapBiomeDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (2 * (Chunk.chunkWidth * Chunk.chunkWidth + (4 + 4)) + 1);
+        int blockDataDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth * Chunk.chunkHeight + 12 + 1);
         // The extra 65536 bytes cover the header, flags, inventory and player fields; the buffer
         // is trimmed to the real length at the end.
         int dataLength = chunkDataLength + heightMapBiomeDataLength + blockDataDataLength + 65536;
