@@ -56,17 +56,17 @@ public class MainMenu : MonoBehaviour
     // Use this for initialization
     void Start () {
 
-        string gIAdUnitID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        string adUnitID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
-        interstitialAdGoogle = new InterstitialAd(gIAdUnitID);
+        interstitialAdGoogle = new InterstitialAd(adUnitID);
 	    AdRequest request = new AdRequest.Builder().Build();
         interstitialAdGoogle.LoadAd(request);
 
-        gIAdUnitID = "YOUR_REWARDED_AD_UNIT_ID";
+        adUnitID = "YOUR_REWARDED_AD_UNIT_ID";
 
         rewardAdGoogle = RewardBasedVideoAd.Instance;
         request = new AdRequest.Builder().Build();
-        rewardAdGoogle.LoadAd(request, gIAdUnitID);
+        rewardAdGoogle.LoadAd(request, adUnitID);
 
         gamePath = Application.persistentDataPath + "/";
         filePath = gamePath + "worlds/classic/";
@@ -138,12 +138,12 @@ public class MainMenu : MonoBehaviour
         {
             seconds = 0;
         }
-        string secondsS = seconds.ToString();
-        if (secondsS.Length <= 1)
+        string secondsText = seconds.ToString();
+        if (secondsText.Length <= 1)
         {
-            secondsS = "0" + secondsS;
+            secondsText = "0" + secondsText;
         }
-        TimeDisplayObject.GetComponent<Text>().text = minutes + ":" + secondsS;
+        TimeDisplayObject.GetComponent<Text>().text = minutes + ":" + secondsText;
     }
 
     private static void FillChunkWithAir(int x, int z)
@@ -307,10 +307,10 @@ public class MainMenu : MonoBehaviour
         // Per chunk: every block byte plus 12 bytes for the three int dimensions of the 3D array.
         int chunkDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth * Chunk.chunkHeight + 12);
         int heightMapBiomeDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (2 * (Chunk.chunkWidth * Chunk.chunkWidth + (4 + 4)) + 1);
-        int blockDataDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth * Chunk.chunkHeight + 12 + 1);
+        int blockDataLength = World.chunks.GetLength(0) * World.chunks.GetLength(1) * (Chunk.chunkWidth * Chunk.chunkWidth * Chunk.chunkHeight + 12 + 1);
         // The extra 65536 bytes cover the header, flags, inventory and player fields; the buffer
         // is trimmed to the real length at the end.
-        int dataLength = chunkDataLength + heightMapBiomeDataLength + blockDataDataLength + 65536;
+        int dataLength = chunkDataLength + heightMapBiomeDataLength + blockDataLength + 65536;
 
         byte[] data = new byte[dataLength];
 
@@ -444,12 +444,12 @@ public class MainMenu : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            int t = BitConverter.ToInt32(data, offset);
+            int type = BitConverter.ToInt32(data, offset);
             offset += 4;
             int amount = BitConverter.ToInt32(data, offset);
             offset += 4;
 
-            Inventory.SetAmountRaw(Block.fromID[t], amount);
+            Inventory.SetAmountRaw(Block.fromID[type], amount);
         }
 
         float px = BitConverter.ToSingle(data, offset);
