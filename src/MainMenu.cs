@@ -482,11 +482,9 @@ public class MainMenu : MonoBehaviour
     {
         int w = data.GetLength(0);
         int h = data.GetLength(1);
-        byte[] wB = BitConverter.GetBytes(w);
-        byte[] hB = BitConverter.GetBytes(h);
 
-        AddToBytesArray(mainData, wB, ref offset);
-        AddToBytesArray(mainData, hB, ref offset);
+        AddToBytesArray(mainData, BitConverter.GetBytes(w), ref offset);
+        AddToBytesArray(mainData, BitConverter.GetBytes(h), ref offset);
 
         for (int a = 0; a < w; a++)
         {
@@ -507,13 +505,10 @@ public class MainMenu : MonoBehaviour
         int w = data.GetLength(0);
         int h = data.GetLength(1);
         int length = data.GetLength(2);
-        byte[] wB = BitConverter.GetBytes(w);
-        byte[] hB = BitConverter.GetBytes(h);
-        byte[] lB = BitConverter.GetBytes(length);
 
-        AddToBytesArray(mainData, wB, ref offset);
-        AddToBytesArray(mainData, hB, ref offset);
-        AddToBytesArray(mainData, lB, ref offset);
+        AddToBytesArray(mainData, BitConverter.GetBytes(w), ref offset);
+        AddToBytesArray(mainData, BitConverter.GetBytes(h), ref offset);
+        AddToBytesArray(mainData, BitConverter.GetBytes(length), ref offset);
 
         for (int x = 0; x < w; x++)
         {
