@@ -1,6 +1,4 @@
-using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
