@@ -44,13 +44,13 @@ public class Loading : MonoBehaviour
 
 		for (int x = 0; x < LoadingDots.Length; x++)
 		{
-			GameObject gameObject = Instantiate(LoadingDotPrefab, Vector3.zero, Quaternion.identity);
-			gameObject.transform.SetParent(LoadingDotsObject.transform);
+			GameObject dot = Instantiate(LoadingDotPrefab, Vector3.zero, Quaternion.identity);
+			dot.transform.SetParent(LoadingDotsObject.transform);
 
-			RectTransform t = (RectTransform) gameObject.transform;
-			t.localPosition = new Vector2(x * 25, 0);
+			RectTransform dotTransform = (RectTransform) dot.transform;
+			dotTransform.localPosition = new Vector2(x * 25, 0);
 
-			LoadingDots[x] = gameObject;
+			LoadingDots[x] = dot;
 		}
 	}
 
