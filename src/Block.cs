@@ -287,7 +287,7 @@ public class Block{
 
       // texturePos is a UV in the range 0 to 1, so multiplying by 8 gives back the cell index
       // before it is scaled to pixels.
-      float x = block.texturePos.x * 8;//8 is how long an individual block texture is.
+      float x = block.texturePos.x * 8;//8 is how many block textures the atlas holds in a row.
       float y = block.texturePos.y * 8;
       float pixelX = Mathf.RoundToInt(x * blockWidth);
       float pixelY = Mathf.RoundToInt(y * blockWidth);
